@@ -1,0 +1,9 @@
+namespace KowledgeBase.Web.UI
+{
+    public partial class _Default
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.Image Image1;
+    }
+}
