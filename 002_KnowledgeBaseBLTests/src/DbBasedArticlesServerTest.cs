@@ -45,7 +45,7 @@ namespace KnowledgeBase.BL.Tests
             // Replaces the accessor's data context with a fresh one on the same connection string,
             // so the tests start from a context of their own rather than the one the constructor
             // made.
-            target.Taketh_dc(new KnowledgeBaseDataContext(Properties.Settings.Default.DBBasedArticlesServerRepository));
+            target.dc = new KnowledgeBaseDataContext(Properties.Settings.Default.DBBasedArticlesServerRepository);
 
         }
 

@@ -16,10 +16,10 @@ namespace KnowledgeBase.BL.Tests
     public class FileBasedArticlesServerTest
     {
         /// <summary>
-        /// Fixed absolute path; the directory part is deleted and recreated by the constructor
-        /// test, so the path must lie in a directory the test run may remove.
+        /// A folder of its own under the system temp folder; the directory part is deleted and
+        /// recreated by the constructor test, so the path must lie in a directory the test run may remove.
         /// </summary>
-        private const string ARTICLES_FILE = @"c:\temp\articles.bin";
+        private static readonly string ARTICLES_FILE = Path.Combine(Path.GetTempPath(), "KnowledgeBaseTests", "articles.bin");
         private TestContext testContextInstance;
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace KnowledgeBase.BL.Tests
 
             // Swaps in the prepared list so SaveArticles writes it out as a whole; SaveArticle is
             // not involved.
-            target.Taketh_articles(articles);
+            target.articles = articles;
 
             target.SaveArticles();
 
@@ -250,7 +250,7 @@ namespace KnowledgeBase.BL.Tests
                 articles.Add(article);
             }
 
-            target.Taketh_articles(articles);
+            target.articles = articles;
 
             // Writes the injected list to disk before querying, so the query works on what was
             // saved.
@@ -288,7 +288,7 @@ namespace KnowledgeBase.BL.Tests
                 articles.Add(article);
             }
 
-            target.Taketh_articles(articles);
+            target.articles = articles;
 
             target.SaveArticles();
 

@@ -33,6 +33,14 @@ namespace KnowledgeBase.BL {
                 base(privateObject) {
         }
         
+        public DbBasedArticlesServer_Accessor(string connection) {
+            Type[] paramTypes = new Type[1];
+            object[] paramValues = new object[1];
+            paramTypes[0] = typeof(string);
+            paramValues[0] = connection;
+            m_privateObject = new PrivateObject(m_privateType.ReferencedType, paramTypes, paramValues);
+        }
+        
         public static PrivateType ShadowedType {
             get {
                 return m_privateType;

@@ -34,6 +34,14 @@ namespace KnowledgeBase.BL {
                 base(privateObject) {
         }
         
+        public FileBasedArticlesServer_Accessor(string articlesFile) {
+            Type[] paramTypes = new Type[1];
+            object[] paramValues = new object[1];
+            paramTypes[0] = typeof(string);
+            paramValues[0] = articlesFile;
+            m_privateObject = new PrivateObject(m_privateType.ReferencedType, paramTypes, paramValues);
+        }
+        
         public static PrivateType ShadowedType {
             get {
                 return m_privateType;

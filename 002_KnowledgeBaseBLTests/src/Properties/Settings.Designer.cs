@@ -15,7 +15,7 @@ namespace KnowledgeBase.BL.Tests.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=dbserver.example;Initial Catalog=KnowledgeBase;User ID=<user>;Password=<password>")]
+        [global::System.Configuration.DefaultSettingValueAttribute("Host=127.0.0.1;Database=knowledgebase;Username=kb;Password=kb")]
         public string DBBasedArticlesServerRepository {
             get {
                 return ((string)(this["DBBasedArticlesServerRepository"]));
