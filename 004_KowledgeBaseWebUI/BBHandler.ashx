@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="src/BBHandler.cs" Class="KowledgeBase.Web.UI.BBHandler" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="src/Handler.cs" Class="KowledgeBase.Web.UI.Handler" %>
