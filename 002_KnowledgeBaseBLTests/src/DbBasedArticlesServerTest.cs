@@ -393,5 +393,56 @@ namespace KnowledgeBase.BL.Tests
 
             target.DeleteAllArticles();
         }
+
+        /// <summary>
+        ///A test for DeleteArticle with an id that is not there
+        ///</summary>
+        [TestMethod()]
+        public void DeleteMissingArticleTest()
+        {
+            target.DeleteAllArticles();
+            target.SaveArticle(Helper.CreateTestArticleForIndex(0));
+
+            Assert.ThrowsException<InvalidOperationException>(() => target.DeleteArticle(Guid.NewGuid()));
+            Assert.AreEqual(1, target.GetAllArticles().Count);
+
+            target.DeleteAllArticles();
+        }
+
+        /// <summary>
+        ///A test for SaveArticle of an existing id
+        ///</summary>
+        [TestMethod()]
+        public void SaveExistingArticleTest()
+        {
+            target.DeleteAllArticles();
+            target.SaveArticle(Helper.CreateTestArticleForIndex(0));
+            IArticle saved = target.GetAllArticles()[0];
+
+            target.SaveArticle(Helper.CreateChangeOf(saved));
+
+            // Read back through a context of its own, so the values come from the database.
+            IArticle stored = new DbBasedArticlesServer(Properties.Settings.Default.DBBasedArticlesServerRepository).GetArticle(saved.Id);
+            Helper.AssertChangeSaved(stored, saved);
+
+            target.DeleteAllArticles();
+        }
+
+        /// <summary>
+        ///A test for the lookups on an empty table
+        ///</summary>
+        [TestMethod()]
+        public void EmptyTableAnswersNullTest()
+        {
+            target.DeleteAllArticles();
+
+            Assert.IsNull(target.GetTagCounts());
+            Assert.IsNull(target.GetArticlesForSearchPhrase("body"));
+            Assert.IsNull(target.GetArticlesForAuthor("kbauthor"));
+            Assert.IsNull(target.GetArticlesForTag("tag 1"));
+            Assert.IsNull(target.GetArticlesForDate(DateTime.Today));
+            Assert.IsNull(target.GetArticlesFromDate(DateTime.Today));
+            Assert.IsNull(target.GetArticle(Guid.NewGuid()));
+        }
     }
 }

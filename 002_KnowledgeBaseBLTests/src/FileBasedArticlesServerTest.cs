@@ -457,5 +457,34 @@ namespace KnowledgeBase.BL.Tests
 
         }
 
+        /// <summary>
+        ///A test for DeleteArticle with an id that is not there
+        ///</summary>
+        [TestMethod()]
+        public void DeleteMissingArticleTest()
+        {
+            FileBasedArticlesServer target = new FileBasedArticlesServer(ARTICLES_FILE);
+            target.SaveArticle(Helper.CreateTestArticleForIndex(0));
+
+            Assert.ThrowsException<InvalidOperationException>(() => target.DeleteArticle(Guid.NewGuid()));
+            Assert.AreEqual(1, target.GetAllArticles().Count);
+        }
+
+        /// <summary>
+        ///A test for SaveArticle of an existing id
+        ///</summary>
+        [TestMethod()]
+        public void SaveExistingArticleTest()
+        {
+            FileBasedArticlesServer target = new FileBasedArticlesServer(ARTICLES_FILE);
+            target.SaveArticle(Helper.CreateTestArticleForIndex(0));
+            IArticle saved = target.GetAllArticles()[0];
+
+            target.SaveArticle(Helper.CreateChangeOf(saved));
+
+            IArticle stored = new FileBasedArticlesServer(ARTICLES_FILE).GetArticle(saved.Id);
+            Helper.AssertChangeSaved(stored, saved);
+        }
+
     }
 }

@@ -32,5 +32,30 @@ namespace KnowledgeBase.BL.Tests
 
         }
 
+        /// <summary>
+        /// An article with the id of the saved one and other title, body, author and tags.
+        /// </summary>
+        internal static Article CreateChangeOf(IArticle saved)
+        {
+            Article changed = CreateTestArticleForIndex(1);
+            changed.Id = saved.Id;
+            changed.Author = "other author";
+            changed.Tags = "tag 4";
+            return changed;
+        }
+
+        /// <summary>
+        /// Saving the change keeps the stored Author, Id and DateCreated and takes the new Title, Tags and Body.
+        /// </summary>
+        internal static void AssertChangeSaved(IArticle stored, IArticle saved)
+        {
+            Assert.AreEqual(saved.Id, stored.Id);
+            Assert.AreEqual("kbauthor", stored.Author);
+            Assert.AreEqual(saved.DateCreated, stored.DateCreated);
+            Assert.AreEqual("Test title 1", stored.Title);
+            Assert.AreEqual("Test body 1", stored.Body);
+            Assert.AreEqual("tag 4", stored.Tags);
+        }
+
     }
 }
