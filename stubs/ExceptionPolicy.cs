@@ -14,7 +14,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.ExceptionHandling
         public static bool HandleException(Exception exceptionToHandle, string policyName)
         {
             Trace.TraceError("{0}: {1}", policyName, exceptionToHandle);
-            Trace.Flush();
             return true;
         }
     }
