@@ -118,7 +118,7 @@ namespace KnowledgeBase.BL
             if (null == tag) throw new ArgumentNullException("tag cannot be null");
 
             var query = from article in articles.Cast<IArticle>()
-                        where article.Tags.IndexOf(tag + ",") > -1 || article.Tags.EndsWith(tag)
+                        where article.Tags.Split(',').Any(t => t.TrimStart(' ') == tag)
                         select article;
 
             return query.ToList();

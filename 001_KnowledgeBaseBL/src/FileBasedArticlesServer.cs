@@ -50,10 +50,10 @@ namespace KnowledgeBase.BL
             IFormatter formatter = new BinaryFormatter();
             // FileMode.Create truncates any existing file, so each save replaces the previous
             // contents entirely.
-            Stream stream = new FileStream(ArticlesFile, FileMode.Create, FileAccess.Write, FileShare.None);
-
-            formatter.Serialize(stream, articles);
-            stream.Close();
+            using (Stream stream = new FileStream(ArticlesFile, FileMode.Create, FileAccess.Write, FileShare.None))
+            {
+                formatter.Serialize(stream, articles);
+            }
         }
 
         private void DeleteAllArticles()
@@ -100,10 +100,10 @@ namespace KnowledgeBase.BL
                 if (articles == null || refresh)
                 {//retrieves from the file only if refresh was asked for or the articles list is null
                     IFormatter formatter = new BinaryFormatter();
-                    Stream stream = new FileStream(ArticlesFile, FileMode.Open, FileAccess.Read, FileShare.Read);
-
-                    articles = (List<IArticle>)formatter.Deserialize(stream);
-                    stream.Close();
+                    using (Stream stream = new FileStream(ArticlesFile, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    {
+                        articles = (List<IArticle>)formatter.Deserialize(stream);
+                    }
                 }
             }
 

@@ -49,12 +49,12 @@ namespace KnowledgeBase.BL.Tests
         }
 
         /// <summary>
-        ///A test for GetArticlesForTag: the tag is followed by a comma or ends the list
+        ///A test for GetArticlesForTag: only a whole tag of the list matches
         ///</summary>
         [TestMethod()]
         public void GetArticlesForTagMatchTest()
         {
-            Article[] articles = CreateArticlesWithTags("tag 1, tag 2", "x, tag 1", "tag 10, tag 2");
+            Article[] articles = CreateArticlesWithTags("tag 1, tag 2", "x, tag 1", "tag 10, tag 2", "mytag 1", "mytag 1, x");
 
             List<IArticle> found = ArticlesServerHelper.GetArticlesForTag(articles, "tag 1");
 
