@@ -166,8 +166,7 @@ namespace KnowledgeBase.BL.Tests
         {
             IArticle article = null;
             // Captured before any save, so each article's DateCreated, set later from
-            // DateTime.Now, should be later than this value; equal clock readings would fail the
-            // strict check.
+            // DateTime.Now, is this value or later; a coarse clock can give the same reading.
             DateTime date = DateTime.Now;
 
             target.DeleteAllArticles();
@@ -189,7 +188,7 @@ namespace KnowledgeBase.BL.Tests
 
             for (int i = 0; i < count; i++)
             {
-                Assert.IsTrue(queriedArticles[i].DateCreated > date);
+                Assert.IsTrue(queriedArticles[i].DateCreated >= date);
             }
 
             target.DeleteAllArticles();

@@ -75,9 +75,8 @@ namespace KnowledgeBase.BL.Tests
             // delete the data dir if it exists to test the directory creation
             if (Directory.Exists(dataDir))
             {
-                // Directory.Delete without the recursive flag throws if the folder is not empty,
-                // so any other file left there makes this test fail before the constructor runs.
-                Directory.Delete(dataDir);
+                // Recursive, so any other file left in the folder goes with it.
+                Directory.Delete(dataDir, true);
             }
 
             FileBasedArticlesServer target = new FileBasedArticlesServer(ARTICLES_FILE);
