@@ -113,7 +113,8 @@ namespace KowledgeBase.Web.UI
             }
             catch (Exception ex)
             {
-                ExceptionPolicy.HandleException(ex, Shared.KB_EXCEPTION_PLCY);
+                if (ExceptionPolicy.HandleException(ex, Shared.KB_EXCEPTION_PLCY))
+                    throw;
             }
             return responseStr;
         }
@@ -136,7 +137,8 @@ namespace KowledgeBase.Web.UI
             }
             catch (Exception ex)
             {
-                ExceptionPolicy.HandleException(ex, Shared.KB_EXCEPTION_PLCY);
+                if (ExceptionPolicy.HandleException(ex, Shared.KB_EXCEPTION_PLCY))
+                    throw;
             }
 
             return tagCounts.ToString();
@@ -157,7 +159,8 @@ namespace KowledgeBase.Web.UI
             }
             catch (Exception ex)
             {
-                ExceptionPolicy.HandleException(ex, Shared.KB_EXCEPTION_PLCY);
+                if (ExceptionPolicy.HandleException(ex, Shared.KB_EXCEPTION_PLCY))
+                    throw;
             }
             return responseStr;
         }

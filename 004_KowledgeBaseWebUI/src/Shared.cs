@@ -34,7 +34,7 @@ namespace KowledgeBase.Web.UI
             {
                 ExceptionPolicy.HandleException(ex, KB_EXCEPTION_PLCY);
                 //re-throw...
-                throw ex;
+                throw;
             }
         }
     }
