@@ -12,4 +12,4 @@ psql_as_postgres "-tc \"SELECT 1 FROM pg_roles WHERE rolname = 'kb'\"" | grep -q
     psql_as_postgres "-c \"CREATE ROLE kb LOGIN PASSWORD 'kb'\""
 psql_as_postgres "-tc \"SELECT 1 FROM pg_database WHERE datname = 'knowledgebase'\"" | grep -q 1 ||
     psql_as_postgres "-c \"CREATE DATABASE knowledgebase OWNER kb\""
-PGPASSWORD=kb psql -h 127.0.0.1 -U kb -d knowledgebase -v ON_ERROR_STOP=1 -q -f 001_KnowledgeBaseBL/sql/Articles.sql
+PGPASSWORD=kb psql -h 127.0.0.1 -U kb -d knowledgebase -v ON_ERROR_STOP=1 -q -f KnowledgeBase.BL/sql/Articles.sql

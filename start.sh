@@ -4,7 +4,7 @@
 set -e
 PORT=${1:-${PORT:-8080}}
 ROOT=$(cd "$(dirname "$0")" && pwd)
-WEB=$ROOT/004_KowledgeBaseWebUI
+WEB=$ROOT/KowledgeBase.Web.UI
 dotnet build "$WEB/KowledgeBase.Web.UI.csproj" -nologo -v q
 RUN=$(mktemp -d)
 mkdir -p "$WEB/App_Data"

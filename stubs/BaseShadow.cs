@@ -1,5 +1,5 @@
 // Stand-in for the base class and attribute of Visual Studio's private accessors, which no served
-// package holds beside MSTest 2.x: only what 003_KnowledgeBaseBL's accessors use.
+// package holds beside MSTest 2.x: only what the test project's accessors use.
 using System;
 
 namespace Microsoft.VisualStudio.TestTools.UnitTesting
