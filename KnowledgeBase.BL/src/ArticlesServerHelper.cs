@@ -57,19 +57,19 @@ namespace KnowledgeBase.BL
                 //foreach article, get all the tags
                 string[] tagsArray = article.Tags.Split(',');
 
-                foreach (string tagsTmp in tagsArray)
+                foreach (string rawTag in tagsArray)
                 {
                     // Only leading spaces are removed, so "News " and "News" are counted as
                     // different tags.
-                    string tags = tagsTmp.TrimStart(' ');
-                    if (tempresult.ContainsKey(tags))
+                    string tag = rawTag.TrimStart(' ');
+                    if (tempresult.ContainsKey(tag))
                     {//for each tag, check the dictionary. if the tag is already there,
                         //just increase the count, otherwise add it to the dictionary
-                        tempresult[tags]++;
+                        tempresult[tag]++;
                     }
                     else
                     {
-                        tempresult.Add(tags, 1);
+                        tempresult.Add(tag, 1);
                     }
                 }
             }

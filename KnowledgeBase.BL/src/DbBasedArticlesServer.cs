@@ -180,11 +180,9 @@ namespace KnowledgeBase.BL
             if (null == queryResult) throw new ArgumentNullException("queryResult cannot be null");
             List<IArticle> returnValues = new List<IArticle>();
 
-            foreach (Data.Article blArticle in queryResult)
+            foreach (Data.Article article in queryResult)
             {
-                // The cast requires the data-layer Article to implement IArticle, otherwise it
-                // throws at run time.
-                returnValues.Add( (IArticle)blArticle);
+                returnValues.Add(article);
             }
 
             return returnValues;

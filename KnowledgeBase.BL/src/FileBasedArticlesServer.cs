@@ -75,7 +75,7 @@ namespace KnowledgeBase.BL
 
             // First throws when no article has this id, so deleting an unknown id raises an
             // exception rather than doing nothing.
-            articleToDelete = articles.Cast<IArticle>().Where(a => a.Id == articleId).First();
+            articleToDelete = articles.Where(a => a.Id == articleId).First();
             articles.Remove(articleToDelete);
 
             SaveArticles(); 
@@ -149,12 +149,9 @@ namespace KnowledgeBase.BL
             {
                 // The found article is updated in place; Author, Id and DateCreated keep their
                 // stored values.
-                IArticle art = articles[articles.IndexOf(currentArticle)];
-
-                art.Title = article.Title;
-                art.Tags = article.Tags;
-                art.Body = article.Body;
-                articles[articles.IndexOf(currentArticle)] = art;
+                currentArticle.Title = article.Title;
+                currentArticle.Tags = article.Tags;
+                currentArticle.Body = article.Body;
             }
             else
             {
